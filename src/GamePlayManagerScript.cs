@@ -101,10 +101,12 @@ public class GamePlayManagerScript : MonoBehaviour
         // Cash earned counts toward XP even on failure.
         int prevXp = PlayerPrefs.GetInt("XP", 0);
         PlayerPrefs.SetInt("XP", GameConstants.earnedCash + prevXp);
-        ConsoliGSSUtills.logScreen("Level Failed Number "+GameConstants.CurrentLevelNumber);
+        ConsoliPELDERIXUtills.logScreen("Level Failed Number "+GameConstants.CurrentLevelNumber);
     }
     private void gameCompleteHandler()
     {
+        // Ends the countdown, so a completed level can't also fail.
+        StopAllCoroutines();
         StartCoroutine(showAd(2, 2));
         // A level opened by watching a video doesn't unlock the next one.
         if (!GameConstants.WatchVideoToPlayLevel)
@@ -126,7 +128,7 @@ public class GamePlayManagerScript : MonoBehaviour
         // 500.
         PlayerPrefs.SetInt("XP", GameConstants.earnedCash + prevXp + 50);
         GameConstants.earnedCash = 0;
-        ConsoliGSSUtills.logScreen("Level completed Number " + GameConstants.CurrentLevelNumber);
+        ConsoliPELDERIXUtills.logScreen("Level completed Number " + GameConstants.CurrentLevelNumber);
     }
     public void OkObjective()
     {
@@ -244,7 +246,7 @@ public class GamePlayManagerScript : MonoBehaviour
     IEnumerator showAd(float delay, int id)
     {
         yield return new WaitForSeconds(delay);
-        ConsoliGSSUtills.showAd(id);
+        ConsoliPELDERIXUtills.showAd(id);
     }
     private void FreeModeFun()
     {

@@ -88,6 +88,7 @@ public  class MenuManagerScript : MonoBehaviour,IGSSInAppPurchases
 		{
 				GameConstants.WatchVideoToGetCoins = false;
 				SoundManager.PlayButtonSound ();
+				GameConstants.freeMode = false;
 				GameConstants.WatchVideoToPlayLevel = true;
 				GameConstants.CurrentLevelNumber = Num;
 				ConsoliPELDERIXUtills.showRewardedVideo ();

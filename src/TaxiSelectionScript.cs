@@ -42,7 +42,7 @@ public class TaxiSelectionScript : MonoBehaviour,IGSSInAppPurchases
 				//to make bus 1 default
 				PlayerPrefs.SetInt ("Bus1", 1);
 				selectedBusNum = PlayerPrefs.GetInt ("Selected Bus", 1);
-				if (selectedBusNum == 3) {
+				if (selectedBusNum == 4) {
 						rightButton.GetComponent<Image> ().enabled = false;
 				} else if (selectedBusNum == 1) {
 						leftButton.GetComponent<Image> ().enabled = false;
@@ -199,6 +199,7 @@ public class TaxiSelectionScript : MonoBehaviour,IGSSInAppPurchases
 		public void SelectButtonClicked ()
 		{
 				PlayerPrefs.SetInt ("SelectedCarNum", selectedBusNum);
+				PlayerPrefs.SetInt ("Selected Bus", selectedBusNum);
 				SoundManager.PlayButtonSound ();
 				loading.SetActive (true);
 
