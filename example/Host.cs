@@ -95,15 +95,19 @@ public static class Host
 
     public static void Exit(string name) => Trigger(name, PlayerLoop.Exit);
 
-    static void Trigger(string name, Action<GameObject, Collider> send)
+    // The player's car: the object tagged Player.
+    static GameObject Car()
     {
         var car = PlayerLoop.Objects.FirstOrDefault(o => o.tag == "Player");
-        var trigger = Find(name);
-        if (car == null)
-        {
-            Console.WriteLine("no car in this scene");
-        }
-        else if (trigger != null)
+        if (car == null) Console.WriteLine("no car in this scene");
+        return car;
+    }
+
+    static void Trigger(string name, Action<GameObject, Collider> send)
+    {
+        var car = Car();
+        var trigger = car == null ? null : Find(name);
+        if (trigger != null)
         {
             send(trigger, car.GetComponent<Collider>());
             PlayerLoop.Frame();
@@ -113,13 +117,9 @@ public static class Host
     // Speed is in km/h, as the car controller keeps it.
     public static void Drive(float speed)
     {
-        var controller = PlayerLoop.Objects.Select(o => o.GetComponent<RCC_CarControllerV3>()).FirstOrDefault(c => c != null);
-        if (controller == null)
-        {
-            Console.WriteLine("no car in this scene");
-            return;
-        }
-        controller.speed = speed;
+        var car = Car();
+        if (car == null) return;
+        car.GetComponent<RCC_CarControllerV3>().speed = speed;
         foreach (var wheel in PlayerLoop.Objects.Select(o => o.GetComponent<WheelCollider>()).Where(w => w != null))
         {
             wheel.rpm = speed / 3.6f / (2 * MathF.PI * WheelRadius) * 60;
