@@ -94,6 +94,8 @@ public class GamePlayManagerScript : MonoBehaviour
 
     private void gameFailHandler()
     {
+        // Ends the countdown, so a fail raised elsewhere isn't handled again at 00:00.
+        StopAllCoroutines();
         StartCoroutine(showAd(2, 2));
         GamePlayControls.SetActive(false);
         LevelFailDilogue.SetActive(true);

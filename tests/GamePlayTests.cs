@@ -62,6 +62,18 @@ public class GamePlayTests : Play
     }
 
     [Fact]
+    public void AFailRaisedElsewhereStopsTheCountdown()
+    {
+        ToLevel(1);
+        Host.Click("OK");
+        Host.Enter("L1CP1");
+        GamePlayManagerScript.GameFail();
+        Assert.True(Shown("LevelFail"));
+        Host.Wait(60);
+        Assert.Equal(50, PlayerPrefs.GetInt("XP"));
+    }
+
+    [Fact]
     public void PauseStopsTheCountdownAndRestartRunsAtFullSpeed()
     {
         ToLevel(1);
