@@ -10,7 +10,7 @@ public class LevelHAndlerScript : MonoBehaviour
     /// <summary>
     /// Static, so it is shared by every instance; Awake resets it to 0.
     /// </summary>
-    private static int currrentIndex;
+    private static int currentIndex;
     public Transform target;
     public Transform Arrow;
     public RCC_Camera RCC_Cam_Script;
@@ -26,7 +26,7 @@ public class LevelHAndlerScript : MonoBehaviour
     void Awake()
     {
         HideAll();
-        currrentIndex = 0;
+        currentIndex = 0;
         // The first checkpoint is shown at once; later ones come through NextPoint.
         ActivatePoint();
     }
@@ -57,12 +57,12 @@ public class LevelHAndlerScript : MonoBehaviour
     {
         // Checkpoints activate in child order; one more call after the last child completes the
         // level.
-        if (gameObject.transform.childCount > currrentIndex)
+        if (gameObject.transform.childCount > currentIndex)
         {
-            gameObject.transform.GetChild(currrentIndex).gameObject.SetActive(true);
+            gameObject.transform.GetChild(currentIndex).gameObject.SetActive(true);
             // target
-            target = gameObject.transform.GetChild(currrentIndex);
-            currrentIndex++;
+            target = gameObject.transform.GetChild(currentIndex);
+            currentIndex++;
         }
         else
         {
