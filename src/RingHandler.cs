@@ -13,7 +13,7 @@ public class RingHandler : MonoBehaviour
 						if (GameConstants.freeMode) {
 										SoundManager.PlayCheckPoint (); 
 										GamePlayManagerScript.UpdateCash ();
-										StartCoroutine (hideNowANdActiveAgainFreeMode (0.5F));
+										StartCoroutine (hideNowAndActiveAgainFreeMode (0.5F));
 
 
 						} else {
@@ -39,7 +39,7 @@ public class RingHandler : MonoBehaviour
 
 		}
 
-		IEnumerator hideNowANdActiveAgainFreeMode (float delay)
+		IEnumerator hideNowAndActiveAgainFreeMode (float delay)
 		{
 				yield return new WaitForSeconds (delay);
 				GetComponent<MeshRenderer> ().enabled = false;
